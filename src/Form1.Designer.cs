@@ -75,6 +75,7 @@ namespace Elections_Software
                 text.BringToFront();
             }
             tableLayoutPanel1.Controls.Add(Make<Button>("AdminEditBallots", "Edit Ballots"));
+            AdminEditBallots.Click += AdminEditBallots_Click;
             tableLayoutPanel1.Controls.Add(Make<Button>("AdminStartVoting", "Start Voting"));
             tableLayoutPanel1.Controls.Add(Make<Button>("button3", "button3"));
 
@@ -114,6 +115,9 @@ namespace Elections_Software
             for (int i = 0; i < settings.Length; i++)
                 BallotTable.Controls.Add(settings[i], i % 2, i / 2);
             BallotEditPositionValue.DropDownStyle = ComboBoxStyle.DropDownList;
+            BallotNumberPositionsValue.ValueChanged += BallotNumberPositionsValue_ValueChanged;
+            BallotEditPositionValue.SelectedIndexChanged += BallotEditPositionValue_SelectedIndexChanged;
+            BallotNumberCandidatesValue.ValueChanged += BallotNumberCandidatesValue_ValueChanged;
             for (int i = 1; i <= 21; i++)
             {
                 BallotTable.Controls.Add(Make<Label>("CandidateText" + i, "Candidate " + i), (i - 1) / 11 * 2, 5 + (i - 1) % 11);
@@ -122,6 +126,9 @@ namespace Elections_Software
             BallotTable.Controls.Add(Make<Button>("BallotSave", "Save"), 0, 16);
             BallotTable.Controls.Add(Make<Button>("BallotClear", "Clear"), 1, 16);
             BallotTable.Controls.Add(Make<Button>("BallotCancel", "Cancel"), 2, 16);
+            BallotSave.Click += BallotSave_Click;
+            BallotClear.Click += BallotClear_Click;
+            BallotCancel.Click += BallotCancel_Click;
 
             // End: one line per position, then Previous and Submit
             Table("EndTable", End, 1).Controls.Add(Make<Label>("EndVotingText", "Your choices:"));

@@ -450,6 +450,13 @@ namespace Elections_Software
         // Stores the number of positions
         private byte NumPositions = 1;
 
+        // Stores the saved ballot of each of the ten positions: its name, its candidates in the
+        // order of the CandidateTextValue boxes and ballot check boxes, and how many may be ticked
+        private string[] PositionNames = new string[10];
+        private string[,] CandidateNames = new string[10, 21];
+        private byte[] NumCandidates = { 1, 1, 1, 1, 1, 1, 1, 1, 1, 1 };
+        private byte[] NumPicks = { 1, 1, 1, 1, 1, 1, 1, 1, 1, 1 };
+
         /// <summary>
         /// Container for designer-created components that are not controls. It is disposed in
         /// Dispose and must not be replaced after InitializeComponent has run.
@@ -461,6 +468,74 @@ namespace Elections_Software
             // Creates and lays out every control declared above. Any field is null until this
             // returns, so no control may be touched before this call.
             InitializeComponent();
+        }
+
+        // Finds a numbered control by its field's name, since the fields are not declared in order
+        private T Find<T>(string name) where T : Control
+        {
+            return (T)Controls.Find(name, true)[0];
+        }
+
+        private void AdminEditBallots_Click(object sender, EventArgs e)
+        {
+            BallotNumberPositionsValue.Value = NumPositions;
+            BallotNumberPositionsValue_ValueChanged(sender, e);
+            BallotEditPositionValue_SelectedIndexChanged(sender, e);
+            tabControl1.SelectedTab = Ballot;
+        }
+
+        // Offers positions 1 to the number shown in the Edit position list
+        private void BallotNumberPositionsValue_ValueChanged(object sender, EventArgs e)
+        {
+            var positions = BallotEditPositionValue.Items;
+            while (positions.Count < BallotNumberPositionsValue.Value)
+                positions.Add(positions.Count + 1);
+            // A position that is no longer offered can't stay chosen
+            if (BallotEditPositionValue.SelectedIndex < 0 || BallotEditPositionValue.SelectedIndex >= BallotNumberPositionsValue.Value)
+                BallotEditPositionValue.SelectedIndex = 0;
+            while (positions.Count > BallotNumberPositionsValue.Value)
+                positions.RemoveAt(positions.Count - 1);
+        }
+
+        // Shows the saved data of the chosen position
+        private void BallotEditPositionValue_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            int position = BallotEditPositionValue.SelectedIndex;
+            BallotPositionNameValue.Text = PositionNames[position];
+            BallotNumberCandidatesValue.Value = NumCandidates[position];
+            BallotNumberCandidatesPickValue.Value = NumPicks[position];
+            for (int i = 1; i <= 21; i++)
+                Find<TextBox>("CandidateTextValue" + i).Text = CandidateNames[position, i - 1];
+        }
+
+        // The pick count can never go above the candidate count
+        private void BallotNumberCandidatesValue_ValueChanged(object sender, EventArgs e)
+        {
+            BallotNumberCandidatesPickValue.Maximum = BallotNumberCandidatesValue.Value;
+        }
+
+        private void BallotSave_Click(object sender, EventArgs e)
+        {
+            int position = BallotEditPositionValue.SelectedIndex;
+            PositionNames[position] = BallotPositionNameValue.Text;
+            NumCandidates[position] = (byte)BallotNumberCandidatesValue.Value;
+            NumPicks[position] = (byte)BallotNumberCandidatesPickValue.Value;
+            // Only boxes 1 to the candidate count hold the position's candidates
+            for (int i = 1; i <= 21; i++)
+                CandidateNames[position, i - 1] = i <= NumCandidates[position] ? Find<TextBox>("CandidateTextValue" + i).Text : null;
+            NumPositions = (byte)BallotNumberPositionsValue.Value;
+        }
+
+        private void BallotClear_Click(object sender, EventArgs e)
+        {
+            BallotPositionNameValue.Text = "";
+            for (int i = 1; i <= 21; i++)
+                Find<TextBox>("CandidateTextValue" + i).Text = "";
+        }
+
+        private void BallotCancel_Click(object sender, EventArgs e)
+        {
+            tabControl1.SelectedTab = Admin;
         }
 
         private void Vote1Continue_Click(object sender, EventArgs e)
