@@ -75,8 +75,10 @@ namespace Elections_Software
                 text.BringToFront();
             }
             tableLayoutPanel1.Controls.Add(Make<Button>("AdminEditBallots", "Edit Ballots"));
+            AdminBrowse.Click += AdminBrowse_Click;
             AdminEditBallots.Click += AdminEditBallots_Click;
             tableLayoutPanel1.Controls.Add(Make<Button>("AdminStartVoting", "Start Voting"));
+            AdminStartVoting.Click += AdminStartVoting_Click;
             tableLayoutPanel1.Controls.Add(Make<Button>("button3", "button3"));
 
             // Begin: the positions on the ballot, one label each
@@ -84,6 +86,7 @@ namespace Elections_Software
             for (int k = 1; k <= 10; k++)
                 BeginTable.Controls.Add(Make<Label>("BeginPosition" + k));
             BeginTable.Controls.Add(Make<Button>("BeginContinue", "Continue"));
+            BeginContinue.Click += BeginContinue_Click;
 
             // Vote1 to Vote10: position and hint above three columns of seven candidates
             for (int k = 1; k <= 10; k++)
@@ -96,7 +99,11 @@ namespace Elections_Software
                 for (int i = 1; i <= 21; i++)
                     table.Controls.Add(Make<CheckBox>("Vote" + k + "Name" + i), (i - 1) / 7, 2 + (i - 1) % 7);
                 if (k > 1)
-                    table.Controls.Add(Make<Button>("Vote" + k + "Previous", "Previous"), 0, 9);
+                {
+                    var back = Make<Button>("Vote" + k + "Previous", "Previous");
+                    back.Click += VotePrevious_Click;
+                    table.Controls.Add(back, 0, 9);
+                }
                 var next = Make<Button>("Vote" + k + "Continue", "Continue");
                 next.Click += Vote1Continue_Click;
                 table.Controls.Add(next, 1, 9);
@@ -135,6 +142,8 @@ namespace Elections_Software
             for (int k = 1; k <= 10; k++)
                 EndTable.Controls.Add(Make<Label>("EndVote" + k));
             Split("splitContainer1", EndTable, Make<Button>("EndPrevious", "Previous"), Make<Button>("EndSubmit", "Submit"));
+            EndPrevious.Click += EndPrevious_Click;
+            EndSubmit.Click += EndSubmit_Click;
 
             ClientSize = new Size(800, 600);
             Controls.Add(tabControl1);

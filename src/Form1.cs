@@ -1,5 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
+using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 
 
@@ -538,9 +541,91 @@ namespace Elections_Software
             tabControl1.SelectedTab = Admin;
         }
 
+        private void AdminBrowse_Click(object sender, EventArgs e)
+        {
+            // The election file may be an existing file or a new one
+            using (var dialog = new OpenFileDialog { CheckFileExists = false })
+                if (dialog.ShowDialog() == DialogResult.OK)
+                    textBox1.Text = dialog.FileName;
+        }
+
+        // Fills the Begin page and the ballot pages from the saved ballot, every box unticked
+        private void AdminStartVoting_Click(object sender, EventArgs e)
+        {
+            if (textBox1.Text == "")
+            {
+                MessageBox.Show("Choose an election file first.", Text);
+                return;
+            }
+            for (int k = 1; k <= 10; k++)
+            {
+                Find<Label>("BeginPosition" + k).Text = PositionNames[k - 1];
+                Find<Label>("BeginPosition" + k).Visible = k <= NumPositions;
+                Find<Label>("Vote" + k + "Position").Text = PositionNames[k - 1];
+                Find<Label>("Vote" + k + "Select").Text = "Choose up to " + NumPicks[k - 1];
+                for (int i = 1; i <= 21; i++)
+                {
+                    var name = Find<CheckBox>("Vote" + k + "Name" + i);
+                    name.Text = CandidateNames[k - 1, i - 1];
+                    name.Visible = i <= NumCandidates[k - 1];
+                    name.Checked = false;
+                }
+            }
+            tabControl1.SelectedTab = Begin;
+        }
+
+        private void BeginContinue_Click(object sender, EventArgs e)
+        {
+            tabControl1.SelectedTab = Vote1;
+        }
+
+        // The names ticked on ballot page k
+        private List<string> Ticked(int k)
+        {
+            return Enumerable.Range(1, 21).Select(i => Find<CheckBox>("Vote" + k + "Name" + i)).Where(name => name.Checked).Select(name => name.Text).ToList();
+        }
+
+        // Continue of every ballot page: goes to the next page in use, or from the last to End
         private void Vote1Continue_Click(object sender, EventArgs e)
         {
+            // Vote1 is the third page
+            int page = tabControl1.SelectedIndex - 1;
+            if (Ticked(page).Count > NumPicks[page - 1])
+            {
+                MessageBox.Show("Choose no more than " + NumPicks[page - 1] + ".", Text);
+                return;
+            }
+            if (page < NumPositions)
+            {
+                tabControl1.SelectedIndex++;
+                return;
+            }
+            for (int k = 1; k <= 10; k++)
+            {
+                Find<Label>("EndVote" + k).Text = PositionNames[k - 1] + ": " + string.Join(", ", Ticked(k));
+                Find<Label>("EndVote" + k).Visible = k <= NumPositions;
+            }
+            tabControl1.SelectedTab = End;
+        }
 
+        // Previous of ballot pages 2 to 10
+        private void VotePrevious_Click(object sender, EventArgs e)
+        {
+            tabControl1.SelectedIndex--;
+        }
+
+        private void EndPrevious_Click(object sender, EventArgs e)
+        {
+            // Ballot page NumPositions, the last in use
+            tabControl1.SelectedIndex = NumPositions + 1;
+        }
+
+        private void EndSubmit_Click(object sender, EventArgs e)
+        {
+            var lines = Enumerable.Range(1, NumPositions).Select(k => Find<Label>("EndVote" + k).Text + Environment.NewLine);
+            File.AppendAllText(textBox1.Text, string.Concat(lines) + Environment.NewLine);
+            // Unticks every box and opens Begin for the next voter
+            AdminStartVoting_Click(sender, e);
         }
 
         private void label5_Click(object sender, EventArgs e)
