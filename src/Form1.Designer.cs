@@ -34,16 +34,23 @@ namespace Elections_Software
                 page.Controls.Add(table);
                 return table;
             }
-            // Creates a split container with one control in each panel
-            SplitContainer Split(string name, Control parent, Control left, Control right)
+            // Creates a split container with one control on the left and one on the right, which
+            // keeps to the right edge when a fill control takes the rest of that side
+            void Split(string name, Control parent, Control left, Control right, Control fill = null)
             {
                 var split = Make<SplitContainer>(name);
                 split.Size = new Size(560, 34);
                 split.SplitterDistance = 150;
                 split.Panel1.Controls.Add(left);
                 split.Panel2.Controls.Add(right);
+                if (fill != null)
+                {
+                    right.Dock = DockStyle.Right;
+                    fill.Dock = DockStyle.Fill;
+                    split.Panel2.Controls.Add(fill);
+                    fill.BringToFront();
+                }
                 parent.Controls.Add(split);
-                return split;
             }
             // Creates a numeric field that goes from 1 to maximum
             NumericUpDown Number(string name, int maximum)
@@ -65,17 +72,10 @@ namespace Elections_Software
             var files = Make<TableLayoutPanel>("tableLayoutPanel2");
             files.AutoSize = true;
             tableLayoutPanel1.Controls.Add(files);
-            var fileRows = new[] { Split("splitContainer2", files, Make<Label>("label3", "Election file"), Make<Button>("AdminBrowse", "Browse...")), Split("splitContainer3", files, Make<Label>("label4", "label4"), Make<Button>("button4", "button4")) };
-            foreach (var text in new Control[] { Make<TextBox>("textBox1"), Make<TextBox>("textBox2") })
-            {
-                var panel = fileRows[text == textBox1 ? 0 : 1].Panel2;
-                panel.Controls[0].Dock = DockStyle.Right;
-                text.Dock = DockStyle.Fill;
-                panel.Controls.Add(text);
-                text.BringToFront();
-            }
-            tableLayoutPanel1.Controls.Add(Make<Button>("AdminEditBallots", "Edit Ballots"));
+            Split("splitContainer2", files, Make<Label>("label3", "Election file"), Make<Button>("AdminBrowse", "Browse..."), Make<TextBox>("textBox1"));
             AdminBrowse.Click += AdminBrowse_Click;
+            Split("splitContainer3", files, Make<Label>("label4", "label4"), Make<Button>("button4", "button4"), Make<TextBox>("textBox2"));
+            tableLayoutPanel1.Controls.Add(Make<Button>("AdminEditBallots", "Edit Ballots"));
             AdminEditBallots.Click += AdminEditBallots_Click;
             tableLayoutPanel1.Controls.Add(Make<Button>("AdminStartVoting", "Start Voting"));
             AdminStartVoting.Click += AdminStartVoting_Click;
