@@ -559,8 +559,9 @@ namespace Elections_Software
             }
             for (int k = 1; k <= 10; k++)
             {
-                Find<Label>("BeginPosition" + k).Text = PositionNames[k - 1];
-                Find<Label>("BeginPosition" + k).Visible = k <= NumPositions;
+                var position = Find<Label>("BeginPosition" + k);
+                position.Text = PositionNames[k - 1];
+                position.Visible = k <= NumPositions;
                 Find<Label>("Vote" + k + "Position").Text = PositionNames[k - 1];
                 Find<Label>("Vote" + k + "Select").Text = "Choose up to " + NumPicks[k - 1];
                 for (int i = 1; i <= 21; i++)
@@ -602,8 +603,9 @@ namespace Elections_Software
             }
             for (int k = 1; k <= 10; k++)
             {
-                Find<Label>("EndVote" + k).Text = PositionNames[k - 1] + ": " + string.Join(", ", Ticked(k));
-                Find<Label>("EndVote" + k).Visible = k <= NumPositions;
+                var line = Find<Label>("EndVote" + k);
+                line.Text = PositionNames[k - 1] + ": " + string.Join(", ", Ticked(k));
+                line.Visible = k <= NumPositions;
             }
             tabControl1.SelectedTab = End;
         }
