@@ -105,7 +105,7 @@ namespace Elections_Software
                     table.Controls.Add(back, 0, 9);
                 }
                 var next = Make<Button>("Vote" + k + "Continue", "Continue");
-                next.Click += Vote1Continue_Click;
+                next.Click += VoteContinue_Click;
                 table.Controls.Add(next, 1, 9);
             }
 

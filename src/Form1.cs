@@ -587,7 +587,7 @@ namespace Elections_Software
         }
 
         // Continue of every ballot page: goes to the next page in use, or from the last to End
-        private void Vote1Continue_Click(object sender, EventArgs e)
+        private void VoteContinue_Click(object sender, EventArgs e)
         {
             // Vote1 is the third page
             int page = tabControl1.SelectedIndex - 1;
